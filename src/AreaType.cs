@@ -12,10 +12,10 @@ namespace PELTELOR.ElreVia.Redundancy
     public enum AreaType : ushort
     {
         [ReleasedEnumMember()]
-        AREA_INPUT = (ushort)0,
+        AREA_INPUT = 0,
         [ReleasedEnumMember()]
-        AREA_SYNCHRO = (ushort)1,
+        AREA_SYNCHRO = 1,
         [ReleasedEnumMember()]
-        AREA_OUTPUT = (ushort)2
+        AREA_OUTPUT = 2
     }
 }

@@ -15,10 +15,10 @@ namespace PELTELOR.ElreVia.Redundancy
         /// None means the area has no POU or GVL type.
         /// </summary>
         [ReleasedEnumMember()]
-        None = (ushort)0,
+        None = 0,
         [ReleasedEnumMember()]
-        POU = (ushort)1,
+        POU = 1,
         [ReleasedEnumMember()]
-        GVL = (ushort)2
+        GVL = 2
     }
 }
